@@ -52,7 +52,7 @@ namespace SCMM.Web.Client.Shared.Dialogs
         {
             base.Position = options.Position;
             base.MaxWidth = options.MaxWidth;
-            base.DisableBackdropClick = options.DisableBackdropClick;
+            base.BackdropClick = options.BackdropClick;
             base.NoHeader = options.NoHeader;
             base.CloseButton = options.CloseButton;
             base.FullScreen = options.FullScreen;

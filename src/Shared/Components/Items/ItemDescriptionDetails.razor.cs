@@ -67,7 +67,7 @@ namespace SCMM.Web.Client.Shared.Components.Items
                 builder.AddComponentParameter(1369, "Text", $"{item.Name} was accepted");
                 builder.AddAttribute(1370, "ChildContent", (RenderFragment)(tooltipBuilder =>
                 {
-                    tooltipBuilder.OpenComponent<MudChip>(1371);
+                    tooltipBuilder.OpenComponent<MudChip<string>>(1371);
                     tooltipBuilder.AddComponentParameter(1372, "Size", Size.Small);
                     tooltipBuilder.AddComponentParameter(1373, "Class", "pa-1");
                     tooltipBuilder.AddComponentParameter(1374, "Style", "height:auto");
@@ -181,7 +181,7 @@ namespace SCMM.Web.Client.Shared.Components.Items
                 // badge.
                 if (totalPrice == bestPrice)
                 {
-                    builder.OpenComponent<MudChip>(882);
+                    builder.OpenComponent<MudChip<string>>(882);
                     builder.AddComponentParameter(883, "Size", Size.Small);
                     builder.AddComponentParameter(884, "Text", "Best Deal");
                     builder.AddComponentParameter(885, "Color", MudBlazor.Color.Success);
