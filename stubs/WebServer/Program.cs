@@ -10,6 +10,7 @@ using SCMM.Web.Data.Models;
 using SCMM.Web.Data.Models.UI.Item;
 
 var builder = WebApplication.CreateBuilder(args);
+// Serves the client's and MudBlazor's assets from the build in any environment, not only Development.
 builder.WebHost.UseStaticWebAssets();
 builder.Services.AddRazorComponents().AddInteractiveServerComponents().AddInteractiveWebAssemblyComponents();
 SCMM.Web.Client.Program.ConfigureServices(builder.Services);
