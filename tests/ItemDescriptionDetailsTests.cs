@@ -63,7 +63,7 @@ public class ItemDescriptionDetailsTests : ClientTestContext
 
         cut.Find("input[type=checkbox]").Change(false);
 
-        Assert.Empty(cut.FindAll("img[alt='Glacier AK47']"));
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll("img[alt='Glacier AK47']")));
     }
 
     [Fact]
@@ -85,7 +85,6 @@ public class ItemDescriptionDetailsTests : ClientTestContext
 
         cut.FindAll("div.py-4")[1].Click();
 
-        var open = JSInterop.VerifyInvoke("open");
-        Assert.Equal(new object[] { "https://trader.example/4", "_blank" }, open.Arguments);
+        cut.WaitForAssertion(() => Assert.Equal(new object[] { "https://trader.example/4", "_blank" }, JSInterop.VerifyInvoke("open").Arguments));
     }
 }
