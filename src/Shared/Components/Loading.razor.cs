@@ -49,30 +49,24 @@ namespace SCMM.Web.Client.Shared.Components
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "class", "loading-container");
             // Attributes added later win, so a caller's "class" replaces "loading-container".
-            __builder.AddMultipleAttributes(2, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>>((global::System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>)(AdditionalAttributes)));
+            __builder.AddMultipleAttributes(2, AdditionalAttributes);
             __builder.AddAttribute(3, "b-yy2t14c3wv");
-            __builder.OpenComponent<global::MudBlazor.MudProgressCircular>(4);
+            __builder.OpenComponent<MudProgressCircular>(4);
             // A null total selects the spinner. A total of zero still gets the progress circle,
             // with Max 0.
-            __builder.AddComponentParameter(5, "Indeterminate", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>((bool)(
-                !ProgressTotal.HasValue
-            )));
-            __builder.AddComponentParameter(6, "Value", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>((double)(
-                ProgressLoaded ?? default(double)
-            )));
-            __builder.AddComponentParameter(7, "Min", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>((double)(0)));
+            __builder.AddComponentParameter(5, "Indeterminate", !ProgressTotal.HasValue);
+            __builder.AddComponentParameter(6, "Value", ProgressLoaded ?? default(double));
+            __builder.AddComponentParameter(7, "Min", 0d);
             // A missing total or loaded count becomes 0. For example, 30 loaded of 120 gives Value
             // 30 on a 0 to 120 scale.
-            __builder.AddComponentParameter(8, "Max", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>((double)(
-                ProgressTotal ?? default(double)
-            )));
-            __builder.AddComponentParameter(9, "Size", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Size>((global::MudBlazor.Size)(Size)));
+            __builder.AddComponentParameter(8, "Max", ProgressTotal ?? default(double));
+            __builder.AddComponentParameter(9, "Size", Size);
             __builder.CloseComponent();
             __builder.AddMarkupContent(10, "\r\n    ");
-            __builder.OpenComponent<global::MudBlazor.MudText>(11);
-            __builder.AddComponentParameter(12, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>((global::MudBlazor.Typo)(Typo)));
+            __builder.OpenComponent<MudText>(11);
+            __builder.AddComponentParameter(12, "Typo", Typo);
             __builder.AddComponentParameter(13, "Class", "ma-6");
-            __builder.AddAttribute(14, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+            __builder.AddAttribute(14, "ChildContent", (RenderFragment)(__builder2 => {
                 __builder2.OpenElement(15, "span");
                 __builder2.AddAttribute(16, "b-yy2t14c3wv");
                 __builder2.AddContent(17, Message);
@@ -86,9 +80,7 @@ namespace SCMM.Web.Client.Shared.Components
                     __builder2.AddAttribute(19, "class", "mud-secondary-text");
                     __builder2.AddAttribute(20, "b-yy2t14c3wv");
                     __builder2.AddContent(21, "(");
-                    __builder2.AddContent(22, 
-                        ProgressLoaded.Value.ToPercentageString(ProgressTotal.Value)
-                    );
+                    __builder2.AddContent(22, ProgressLoaded.Value.ToPercentageString(ProgressTotal.Value));
                     __builder2.AddContent(23, ")");
                     __builder2.CloseElement();
                 }
