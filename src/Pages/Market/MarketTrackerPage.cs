@@ -1,8 +1,10 @@
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Logging;
 using SCMM.Web.Client.Services;
 using SCMM.Web.Client.Shared.Components;
+using SCMM.Web.Client.Shared.Layout;
 
 namespace SCMM.Web.Client.Pages.Market
 {
@@ -15,14 +17,14 @@ namespace SCMM.Web.Client.Pages.Market
         [Inject]
         ILogger<MarketTrackerPage> Logger { get; set; } = default!;
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             // <PageContainer Title="@(State?.App?.Name + " Item Tracker")">
-            __builder.OpenComponent<SCMM.Web.Client.Shared.Layout.PageContainer>(0);
+            __builder.OpenComponent<PageContainer>(0);
             // If State or App is null, string concatenation treats null as empty, so the title
             // becomes " Item Tracker" rather than throwing.
-            __builder.AddComponentParameter(1, "Title", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(State?.App?.Name + " Item Tracker"));
-            __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((builder) => {
+            __builder.AddComponentParameter(1, "Title", State?.App?.Name + " Item Tracker");
+            __builder.AddAttribute(2, "ChildContent", (RenderFragment)(builder => {
                 // <p>Hello :)</p>
                 builder.AddMarkupContent(3, "<p>Hello :)</p>");
             }));
