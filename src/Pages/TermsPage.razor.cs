@@ -116,7 +116,7 @@ namespace SCMM.Web.Client.Pages
                         // BaseUri is the absolute address the app was loaded from and always ends
                         // in "/". Passing it through AddContent keeps it as encoded text. It is
                         // not turned into a link.
-                        __builder4.AddContent(40, NavigationManager.BaseUri.ToString());
+                        __builder4.AddContent(40, NavigationManager.BaseUri);
                         // This string begins with a comma because it follows the address directly
                         // with no space.
                         __builder4.AddContent(41, ", you are agreeing to be bound by these Terms and Conditions of Use and agree that you are responsible for the agreement with any applicable local laws. If you disagree with any of these terms, you are prohibited from accessing this site. The materials contained in this website are protected by copyright and trade mark law.");
