@@ -31,7 +31,7 @@ namespace SCMM.Web.Client.Shared.Layout
             builder.AddComponentParameter(5, "AnchorOrigin", Origin.BottomCenter);
             builder.AddComponentParameter(6, "TransformOrigin", Origin.TopCenter);
             builder.AddComponentParameter(7, "Dense", true);
-            builder.AddComponentParameter(8, "MaxHeight", (int?)500);
+            builder.AddComponentParameter(8, "MaxHeight", 500);
             // The menu and its button stay disabled while prerendering, because prerendered output
             // cannot handle clicks.
             builder.AddComponentParameter(9, "Disabled", State.IsPrerendering);
@@ -41,7 +41,7 @@ namespace SCMM.Web.Client.Shared.Layout
                 activator.OpenComponent<MudIconButton>(12);
                 // The bolt shows only for Server; any other runtime value shows the frog.
                 activator.AddComponentParameter(13, "Icon", State.Runtime == RuntimeType.Server ? "fas fa-fw fa-bolt" : "fas fa-fw fa-frog");
-                activator.AddComponentParameter(14, "Color", State.Runtime == RuntimeType.Server ? Color.Secondary : Color.Secondary);
+                activator.AddComponentParameter(14, "Color", Color.Secondary);
                 activator.AddComponentParameter(15, "Disabled", State.IsPrerendering);
                 activator.CloseComponent();
             }));
