@@ -17,18 +17,18 @@ namespace SCMM.Web.Client.Pages.Market
         [Inject]
         ILogger<MarketTrackerPage> Logger { get; set; } = default!;
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             // <PageContainer Title="@(State?.App?.Name + " Item Tracker")">
-            __builder.OpenComponent<PageContainer>(0);
+            builder.OpenComponent<PageContainer>(0);
             // If State or App is null, string concatenation treats null as empty, so the title
             // becomes " Item Tracker" rather than throwing.
-            __builder.AddComponentParameter(1, "Title", State?.App?.Name + " Item Tracker");
-            __builder.AddAttribute(2, "ChildContent", (RenderFragment)(builder => {
+            builder.AddComponentParameter(1, "Title", State?.App?.Name + " Item Tracker");
+            builder.AddAttribute(2, "ChildContent", (RenderFragment)(content => {
                 // <p>Hello :)</p>
-                builder.AddMarkupContent(3, "<p>Hello :)</p>");
+                content.AddMarkupContent(3, "<p>Hello :)</p>");
             }));
-            __builder.CloseComponent();
+            builder.CloseComponent();
         }
 
         /// <summary>

@@ -18,11 +18,11 @@ namespace SCMM.Web.Client.Pages.Statistics
         [Inject]
         ILogger<StatisticsPage> Logger { get; set; }
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenComponent<PageContainer>(0);
-            __builder.AddComponentParameter(1, "Title", State?.App?.Name + " Market Statistics");
-            __builder.AddAttribute(2, "ChildContent", (RenderFragment)(pageContent =>
+            builder.OpenComponent<PageContainer>(0);
+            builder.AddComponentParameter(1, "Title", State?.App?.Name + " Market Statistics");
+            builder.AddAttribute(2, "ChildContent", (RenderFragment)(pageContent =>
             {
                 pageContent.OpenComponent<MudTabs>(3);
                 pageContent.AddComponentParameter(4, "Elevation", 0);
@@ -33,7 +33,7 @@ namespace SCMM.Web.Client.Pages.Statistics
                 pageContent.AddAttribute(7, "ChildContent", (RenderFragment)BuildTabs);
                 pageContent.CloseComponent();
             }));
-            __builder.CloseComponent();
+            builder.CloseComponent();
         }
 
         private void BuildTabs(RenderTreeBuilder tabs)
